@@ -12,10 +12,11 @@ public class RuleTests
     public void AnIniValueIsLookedUpOnlyInItsSection()
     {
         string path = Path.GetTempFileName();
-        File.WriteAllText(path, "[login]\r\nayear=1999\r\n[AYEAR]\r\n Ayear = 2026 \r\n");
+        File.WriteAllText(path, "[login]\r\nuser=서울_한빛\r\n[AYEAR]\r\n Ayear = 2026 \r\n");
         Assert.Equal("2026", IniControl.getIni(path, "ayear", "ayear"));
-        Assert.Equal("", IniControl.getIni(path, "login", "user"));
-        Assert.Equal("", IniControl.getIni(path, "set", "ayear"));
+        Assert.Equal("", IniControl.getIni(path, "login", "ayear"));
+        Assert.Equal("", IniControl.getIni(path, "ayear", "user"));
+        Assert.Equal("", IniControl.getIni(path, "set", "user"));
         Assert.Equal("", IniControl.getIni(path + ".missing", "ayear", "ayear"));
         File.Delete(path);
     }
