@@ -21,6 +21,14 @@ namespace dravalio.schoolmaster.g_siilsu_get
         }
 
         /// <summary>
+        /// The lines of a text, split at "\r\n" as the chart writes them.
+        /// </summary>
+        private static string[] Lines(string text)
+        {
+            return text.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+        }
+
+        /// <summary>
         /// The whole text of a template file.
         /// </summary>
         public string get_fromfile(string path)
@@ -35,7 +43,7 @@ namespace dravalio.schoolmaster.g_siilsu_get
         public string get_tag2(string paraShape, string charShape, string text)
         {
             StringBuilder tags = new StringBuilder();
-            foreach (string line in text.Split(new string[] { "\r\n" }, StringSplitOptions.None))
+            foreach (string line in Lines(text))
             {
                 tags.Append("<P ParaShape=\"" + paraShape + "\" Style=\"0\"><TEXT CharShape=\"" + charShape + "\"><CHAR>"
                     + SecurityElement.Escape(line) + "</CHAR></TEXT></P>");
@@ -49,7 +57,7 @@ namespace dravalio.schoolmaster.g_siilsu_get
         public string get_danlinefix(string text, int n)
         {
             List<string> lines = new List<string>();
-            foreach (string line in text.Split(new string[] { "\r\n" }, StringSplitOptions.None))
+            foreach (string line in Lines(text))
             {
                 for (int start = 0; start == 0 || start < line.Length; start += n)
                 {
@@ -69,7 +77,7 @@ namespace dravalio.schoolmaster.g_siilsu_get
             foreach (string text in texts)
             {
                 int lines = 0;
-                foreach (string line in text.Split(new string[] { "\r\n" }, StringSplitOptions.None))
+                foreach (string line in Lines(text))
                 {
                     int width = TextRenderer.MeasureText(line, font).Width;
                     lines += Math.Max(1, (int)Math.Ceiling(width / boxWidth));
