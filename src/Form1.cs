@@ -43,7 +43,7 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
             g_siilsu_get.Form1 gf = new g_siilsu_get.Form1(1);
 
             var connStr0 = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=year_table.mdb";
-            OleDbConnection conn0 = new OleDbConnection(connStr0);
+            using OleDbConnection conn0 = new OleDbConnection(connStr0);
             conn0.Open();
             // Needs at least one row with u1 = '2' holding an integer stw; otherwise the read or
             // int.Parse throws.
@@ -67,11 +67,11 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
             }
 
             var connStr1 = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=sj1.mdb";
-            OleDbConnection conn = new OleDbConnection(connStr1);
+            using OleDbConnection conn = new OleDbConnection(connStr1);
             conn.Open();
 
             var connStr2 = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=sj2.mdb";
-            OleDbConnection conn2 = new OleDbConnection(connStr2);
+            using OleDbConnection conn2 = new OleDbConnection(connStr2);
             conn2.Open();
 
             List<string> pwek = new List<string>(30);
@@ -140,11 +140,11 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
             var onePart = new System.Text.StringBuilder(15000);
 
             string connStrSM = ConStr3;
-            OleDbConnection connSM = new OleDbConnection(connStrSM);
+            using OleDbConnection connSM = new OleDbConnection(connStrSM);
             connSM.Open();
 
-            // Measuring font for row line counts; disposed after both semesters.
-            Font figure = new Font("굴림", 6f);
+            // Measuring font for row line counts; disposed after both semesters, or on a failure.
+            using Font figure = new Font("굴림", 6f);
             string[] pans = new string[] { "ypone", "yptwo" };
 
             // Pass 0 is the first semester (sj1.mdb, week table ypone), pass 1 the second

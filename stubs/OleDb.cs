@@ -2,13 +2,17 @@
 // $(OS) is not Windows_NT: the .mdb file named by Data Source is an SQLite file here, and all work
 // is handed on to Mono.Data.Sqlite. It has only the members that Form1 calls.
 using System;
+using System.Collections.Generic;
 using Mono.Data.Sqlite;
 
 namespace System.Data.OleDb
 {
-    internal class OleDbConnection
+    internal class OleDbConnection : IDisposable
     {
         internal readonly SqliteConnection sqlite;
+
+        // SQLite keeps the file open while a command or reader lives; Jet's Close releases it.
+        internal readonly List<IDisposable> opened = new List<IDisposable>();
 
         public OleDbConnection(string connectionString)
         {
@@ -23,17 +27,27 @@ namespace System.Data.OleDb
 
         public void Close()
         {
+            opened.ForEach(statement => statement.Dispose());
+            opened.Clear();
             sqlite.Close();
+        }
+
+        public void Dispose()
+        {
+            Close();
         }
     }
 
     internal class OleDbCommand
     {
         private readonly SqliteCommand sqlite;
+        private readonly OleDbConnection connection;
 
         public OleDbCommand(string commandText, OleDbConnection connection)
         {
             sqlite = new SqliteCommand(commandText, connection.sqlite);
+            this.connection = connection;
+            connection.opened.Add(sqlite);
         }
 
         /// <summary>
@@ -46,7 +60,9 @@ namespace System.Data.OleDb
 
         public SqliteDataReader ExecuteReader()
         {
-            return sqlite.ExecuteReader();
+            SqliteDataReader reader = sqlite.ExecuteReader();
+            connection.opened.Add(reader);
+            return reader;
         }
 
         /// <summary>

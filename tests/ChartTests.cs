@@ -5,6 +5,7 @@ using System.Linq;
 using System.Xml.Linq;
 using dravalio.schoolmaster.hf_save_jindo_onega;
 using Mono.Data.Sqlite;
+using Mono.Unix;
 using Xunit;
 
 /// <summary>
@@ -63,6 +64,12 @@ public class ChartTests : IDisposable
     {
         Assert.Throws<Win32Exception>(() => new Form1(grade));
         return XDocument.Load(Path.Combine(work, "hwp", "교육과정진도표_가로.hwp"));
+    }
+
+    // The databases that this process still holds open, from its file descriptors.
+    private string[] OpenDatabases()
+    {
+        return Directory.GetFiles("/proc/self/fd").Select(UnixPath.TryReadLink).Where(file => file != null && file.StartsWith(work)).ToArray();
     }
 
     private static string Text(XElement cell)
@@ -132,5 +139,18 @@ public class ChartTests : IDisposable
                 .Sum(c => c.Attribute("ColSpan") == null ? 1 : int.Parse(c.Attribute("ColSpan").Value)).ToString()));
             Assert.Contains(group[2] + ":◈자율활동 ◈동아리", Rows(table)[3]);
         }
+    }
+
+    [Fact]
+    public void AFailedBuildLeavesNoDatabaseOpen()
+    {
+        Insert("sm_md", "ypone", 1, "3.2", 3);
+        Insert("sj1", "국", "1", 1, "1. 시", "1");
+        Assert.Throws<IndexOutOfRangeException>(() => new Form1("3"));
+        Assert.Empty(OpenDatabases());
+
+        Run("year_table", "DELETE FROM time_table");
+        Assert.Throws<FormatException>(() => new Form1("3"));
+        Assert.Empty(OpenDatabases());
     }
 }
