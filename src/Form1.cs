@@ -79,8 +79,6 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
             List<string> pmon = new List<string>(30);
             List<int> cRelacd = new List<int>(12);
 
-            string gaunza = yyear;
-
             string giving = "";
 
             // Placeholder tags per subject column, indexed like fff; eleven entries cover the
@@ -102,7 +100,7 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
             int danLineFix = 11;
             // Subject names double as table keys by their first character, so names in one list
             // must differ in that character.
-            if (gaunza == "1" || gaunza == "2")
+            if (yyear == "1" || yyear == "2")
             {
                 giving = "12";
                 fzTagConstant = "8";
@@ -112,7 +110,7 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
                 boxWidth = 142f;
                 danLineFix = 17;
             }
-            else if (gaunza == "3" || gaunza == "4")
+            else if (yyear == "3" || yyear == "4")
             {
                 giving = "34";
                 fzTagConstant = "8";
@@ -122,7 +120,7 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
                 boxWidth = 93f;
                 danLineFix = 12;
             }
-            else if (gaunza == "5" || gaunza == "6")
+            else if (yyear == "5" || yyear == "6")
             {
                 giving = "56";
                 fzTagConstant = "8";
@@ -136,11 +134,10 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
             // and 5tail.
             string prtpfdb = @".\prt_db\jindo_all_one_g\" + giving + @"\jindo_pfdb_";
 
-            var hwpToPrint = new System.Text.StringBuilder(200000);
-            var onePart = new System.Text.StringBuilder(15000);
+            var hwpToPrint = new StringBuilder(200000);
+            var onePart = new StringBuilder(15000);
 
-            string connStrSM = ConStr3;
-            using OleDbConnection connSM = new OleDbConnection(connStrSM);
+            using OleDbConnection connSM = new OleDbConnection(ConStr3);
             connSM.Open();
 
             // Measuring font for row line counts; disposed after both semesters, or on a failure.
@@ -180,8 +177,7 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
                 {
                     pwek.Add(reader[0].ToString());
                     pdan.Add(reader[1].ToString());
-                    string toBlue = reader[2].ToString();
-                    pmon.Add(toBlue);
+                    pmon.Add(reader[2].ToString());
                 }
                 reader.Close();
 
@@ -217,20 +213,7 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
 
                 List<string>[] tllarr = { teaccn1, teaccn2, teaccn3, teaccn4, teaccn5, teaccn6, teaccn7, teaccn8, teaccn9, teaccn10, teaccn11 };
 
-                List<string> ssfksky1 = new List<string>(30);
-                List<string> ssfksky2 = new List<string>(30);
-                List<string> ssfksky3 = new List<string>(30);
-                List<string> ssfksky4 = new List<string>(30);
-                List<string> ssfksky5 = new List<string>(30);
-                List<string> ssfksky6 = new List<string>(30);
-                List<string> ssfksky7 = new List<string>(30);
-                List<string> ssfksky8 = new List<string>(30);
-                List<string> ssfksky9 = new List<string>(30);
-                List<string> ssfksky10 = new List<string>(30);
-                List<string> ssfksky11 = new List<string>(30);
-
                 List<int> linesArray = new List<int>(30);
-                List<int> linesArray2 = new List<int>(30);
 
                 int clewal = 0;
                 List<string> hsss = new List<string>();
@@ -272,8 +255,7 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
                         // earlier one and is marked レ, so chains end in the first: sdan A at rows
                         // 0,1,2 with scs 1,2,3 leaves row 0 with "1,2,3". noStart was counted
                         // before merging, so duplicates still add to the count.
-                        int ksst = hsss.Count - 1;
-                        for (int uuss = ksst; uuss >= 0; uuss--)
+                        for (int uuss = hsss.Count - 1; uuss >= 0; uuss--)
                         {
                             for (int heur = uuss - 1; heur >= 0; heur--)
                             {
@@ -357,7 +339,6 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
                     {
                         int uget = gf.get_boxlines_array(vssserw, boxWidth, figure);
 
-                        linesArray2.Add(uget);
                         // One line gives 700; n lines give n*600+200, e.g. 3 lines give 2000.
                         if (uget == 1)
                         {
@@ -635,7 +616,7 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
                     // Replaces every 월 in the row, so it must run after the レ로스팬월 tags are filled
                     // and before subject text is inserted.
                     onePart.Replace("월", pmon[aaan]);
-                    if (bSubWeek == true && gan == "2")
+                    if (bSubWeek && gan == "2")
                     {
                         // The week must be an integer here.
                         int rsd = int.Parse(pwek[aaan]) - subtractor;
@@ -696,16 +677,13 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
                 // Replaces across the whole buffer; tags from pass 0 were already filled, so only
                 // this semester's are changed. The row count is lStart + 1 because rows start at
                 // 0.
-                int hanRow = lStart + 1;
-                hwpToPrint.Replace("レ로카운트", hanRow.ToString());
+                hwpToPrint.Replace("レ로카운트", (lStart + 1).ToString());
                 hwpToPrint.Replace("レ엔드로", lStart.ToString());
 
                 // Closes the first table and breaks the page before the second semester's header.
                 if (left == 0)
                 {
-                    string lakefull = "</TABLE><CHAR /></TEXT></P><P ColumnBreak=\"false\" PageBreak=\"true\" ParaShape=\"1\" Style=\"0\"><TEXT CharShape=\"2\">";
-
-                    hwpToPrint.Append(lakefull);
+                    hwpToPrint.Append("</TABLE><CHAR /></TEXT></P><P ColumnBreak=\"false\" PageBreak=\"true\" ParaShape=\"1\" Style=\"0\"><TEXT CharShape=\"2\">");
                 }
 
             }
