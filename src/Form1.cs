@@ -13,7 +13,7 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
 {
     public partial class Form1 : Form
     {
-        private string ConStr3 = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=sm_md.mdb";
+        private string ConStrSM = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=sm_md.mdb";
 
         public Form1()
         {
@@ -24,9 +24,9 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
         /// Builds and opens the whole document inside the constructor, without InitializeComponent,
         /// so creating the form is the action.
         /// </summary>
-        public Form1(string ayear)
+        public Form1(string grade)
         {
-            save_jindo_all_one_g_hml_f(ayear);
+            save_jindo_all_one_g_hml_f(grade);
         }
 
         private void button1_Click(object sender, EventArgs e)
@@ -35,10 +35,10 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
         }
 
         /// <summary>
-        /// yyear selects the grade group (1–2, 3–4, 5–6). Each semester adds a header, one row per
+        /// grade selects the grade group (1–2, 3–4, 5–6). Each semester adds a header, one row per
         /// non-empty week and a total row to one buffer, which is written once at the end.
         /// </summary>
-        private void save_jindo_all_one_g_hml_f(string yyear)
+        private void save_jindo_all_one_g_hml_f(string grade)
         {
             g_siilsu_get.Form1 gf = new g_siilsu_get.Form1(1);
 
@@ -74,93 +74,93 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
             using OleDbConnection conn2 = new OleDbConnection(connStr2);
             conn2.Open();
 
-            List<string> pwek = new List<string>(30);
-            List<string> pdan = new List<string>(30);
-            List<string> pmon = new List<string>(30);
-            List<int> cRelacd = new List<int>(12);
+            List<string> weeks = new List<string>(30);
+            List<string> periods = new List<string>(30);
+            List<string> months = new List<string>(30);
+            List<int> firstSemesterTotals = new List<int>(12);
 
-            string giving = "";
+            string gradeGroup = "";
 
-            // Placeholder tags per subject column, indexed like fff; eleven entries cover the
-            // largest subject list, so fff must not grow past 11.
-            string[] tagCon = new string[] { "レa1", "レa2", "レa3", "レa4", "レa5", "レa6", "レa7", "レa8", "レa9", "レaa", "レab" };
-            string[] tddn = new string[] { "レb", "レc", "レd", "レe", "レf", "レg", "レh", "レi", "レj", "レk", "レl" };
-            string[] teaccn = new string[] { "レ교과1", "レ교과2", "レ교과3", "レ교과4", "レ교과5", "レ교과6", "レ교과7", "レ교과8", "レ교과9", "レ교과a", "レ교과b" };
-            string[] slowwolow = new string[] { "レ셀줄1", "レ셀줄2", "レ셀줄3", "レ셀줄4", "レ셀줄5", "レ셀줄6", "レ셀줄7", "レ셀줄8", "レ셀줄9", "レ셀줄a", "レ셀줄b" };
+            // Placeholder tags per subject column, indexed like subjects; eleven entries cover the
+            // largest subject list, so subjects must not grow past 11.
+            string[] unitTags = new string[] { "レa1", "レa2", "レa3", "レa4", "レa5", "レa6", "レa7", "レa8", "レa9", "レaa", "レab" };
+            string[] lessonTags = new string[] { "レb", "レc", "レd", "レe", "レf", "レg", "レh", "レi", "レj", "レk", "レl" };
+            string[] subjectNameTags = new string[] { "レ교과1", "レ교과2", "レ교과3", "レ교과4", "レ교과5", "レ교과6", "レ교과7", "レ교과8", "レ교과9", "レ교과a", "レ교과b" };
+            string[] lineWrapTags = new string[] { "レ셀줄1", "レ셀줄2", "レ셀줄3", "レ셀줄4", "レ셀줄5", "レ셀줄6", "レ셀줄7", "レ셀줄8", "レ셀줄9", "レ셀줄a", "レ셀줄b" };
 
             // Height of the total row per semester; the second total prints two lines, semester
             // and annual.
-            int[] weyleria = new int[] { 900, 1400 };
+            int[] totalRowHeights = new int[] { 900, 1400 };
 
-            string[] fff = new string[] { "국어" };
-            string fzTagConstant = "8";
+            string[] subjects = new string[] { "국어" };
+            string unitCharShape = "8";
             string cellZoneBorderFillId = "24";
             string cellMoonEndColAddr = "9";
             float boxWidth = 148f;
             int danLineFix = 11;
             // Subject names double as table keys by their first character, so names in one list
             // must differ in that character.
-            if (yyear == "1" || yyear == "2")
+            if (grade == "1" || grade == "2")
             {
-                giving = "12";
-                fzTagConstant = "8";
+                gradeGroup = "12";
+                unitCharShape = "8";
                 cellZoneBorderFillId = "14";
                 cellMoonEndColAddr = "14";
-                fff = new string[] { "국어", "수학", "바른생활", "슬기로운생활", "즐거운생활", "창의적체험활동" };
+                subjects = new string[] { "국어", "수학", "바른생활", "슬기로운생활", "즐거운생활", "창의적체험활동" };
                 boxWidth = 142f;
                 danLineFix = 17;
             }
-            else if (yyear == "3" || yyear == "4")
+            else if (grade == "3" || grade == "4")
             {
-                giving = "34";
-                fzTagConstant = "8";
+                gradeGroup = "34";
+                unitCharShape = "8";
                 cellZoneBorderFillId = "14";
                 cellMoonEndColAddr = "22";
-                fff = new string[] { "국어", "사회", "도덕", "수학", "과학", "체육", "음악", "미술", "영어", "창체" };
+                subjects = new string[] { "국어", "사회", "도덕", "수학", "과학", "체육", "음악", "미술", "영어", "창체" };
                 boxWidth = 93f;
                 danLineFix = 12;
             }
-            else if (yyear == "5" || yyear == "6")
+            else if (grade == "5" || grade == "6")
             {
-                giving = "56";
-                fzTagConstant = "8";
+                gradeGroup = "56";
+                unitCharShape = "8";
                 cellZoneBorderFillId = "18";
                 cellMoonEndColAddr = "24";
-                fff = new string[] { "국어", "사회", "도덕", "수학", "과학", "실과", "체육", "음악", "미술", "영어", "창체" };
+                subjects = new string[] { "국어", "사회", "도덕", "수학", "과학", "실과", "체육", "음악", "미술", "영어", "창체" };
                 boxWidth = 85f;
             }
 
             // Templates are read from this prefix plus suffixes such as 1pre, 2tablehead, 3row1
             // and 5tail.
-            string prtpfdb = @".\prt_db\jindo_all_one_g\" + giving + @"\jindo_pfdb_";
+            string templatePrefix = @".\prt_db\jindo_all_one_g\" + gradeGroup + @"\jindo_pfdb_";
 
             var hwpToPrint = new StringBuilder(200000);
             var onePart = new StringBuilder(15000);
 
-            using OleDbConnection connSM = new OleDbConnection(ConStr3);
+            using OleDbConnection connSM = new OleDbConnection(ConStrSM);
             connSM.Open();
 
             // Measuring font for row line counts; disposed after both semesters, or on a failure.
-            using Font figure = new Font("굴림", 6f);
-            string[] pans = new string[] { "ypone", "yptwo" };
+            using Font measureFont = new Font("굴림", 6f);
+            string[] weekTables = new string[] { "ypone", "yptwo" };
 
             // Pass 0 is the first semester (sj1.mdb, week table ypone), pass 1 the second
             // (sj2.mdb, yptwo); both append to hwpToPrint.
-            for (int left = 0; left < 2; left++)
+            for (int pass = 0; pass < 2; pass++)
             {
-                string gan = "1";
-                if (left == 1)
+                string semester = "1";
+                if (pass == 1)
                 {
                     // Week lists were shortened in pass 0, so they are refilled rather than
                     // reused.
-                    pdan.Clear();
-                    pmon.Clear();
-                    pwek.Clear();
-                    gan = "2";
+                    periods.Clear();
+                    months.Clear();
+                    weeks.Clear();
+                    semester = "2";
                 }
 
                 OleDbConnection connection;
-                if (left == 0)
+                if (pass == 0)
                 {
                     connection = conn;
                 }
@@ -169,187 +169,187 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
                     connection = conn2;
                 }
 
-                string sQuery = "Select pw, pd, pm From " + pans[left] + " order by pw";
+                string sQuery = "Select pw, pd, pm From " + weekTables[pass] + " order by pw";
                 // The week list comes from sm_md.mdb, not from the semester database.
                 var comm = new OleDbCommand(sQuery, connSM);
                 var reader = comm.ExecuteReader();
                 while (reader.Read())
                 {
-                    pwek.Add(reader[0].ToString());
-                    pdan.Add(reader[1].ToString());
-                    pmon.Add(reader[2].ToString());
+                    weeks.Add(reader[0].ToString());
+                    periods.Add(reader[1].ToString());
+                    months.Add(reader[2].ToString());
                 }
                 reader.Close();
 
-                List<int> g1_18 = new List<int>(12);
+                List<int> zoneSpans = new List<int>(12);
                 List<int> monthSpan = new List<int>(30);
 
-                List<int> g1un1 = new List<int>(30);
-                List<int> g1un2 = new List<int>(30);
-                List<int> g1un3 = new List<int>(30);
-                List<int> g1un4 = new List<int>(30);
-                List<int> g1un5 = new List<int>(30);
-                List<int> g1un6 = new List<int>(30);
-                List<int> g1un7 = new List<int>(30);
-                List<int> g1un8 = new List<int>(30);
-                List<int> g1un9 = new List<int>(30);
-                List<int> g1un10 = new List<int>(30);
-                List<int> g1un11 = new List<int>(30);
+                List<int> lessonCounts1 = new List<int>(30);
+                List<int> lessonCounts2 = new List<int>(30);
+                List<int> lessonCounts3 = new List<int>(30);
+                List<int> lessonCounts4 = new List<int>(30);
+                List<int> lessonCounts5 = new List<int>(30);
+                List<int> lessonCounts6 = new List<int>(30);
+                List<int> lessonCounts7 = new List<int>(30);
+                List<int> lessonCounts8 = new List<int>(30);
+                List<int> lessonCounts9 = new List<int>(30);
+                List<int> lessonCounts10 = new List<int>(30);
+                List<int> lessonCounts11 = new List<int>(30);
 
-                List<int>[] tdnll = { g1un1, g1un2, g1un3, g1un4, g1un5, g1un6, g1un7, g1un8, g1un9, g1un10, g1un11 };
-                int[] g1un = new int[11];
+                List<int>[] lessonCounts = { lessonCounts1, lessonCounts2, lessonCounts3, lessonCounts4, lessonCounts5, lessonCounts6, lessonCounts7, lessonCounts8, lessonCounts9, lessonCounts10, lessonCounts11 };
+                int[] semesterTotals = new int[11];
 
-                List<string> teaccn1 = new List<string>(30);
-                List<string> teaccn2 = new List<string>(30);
-                List<string> teaccn3 = new List<string>(30);
-                List<string> teaccn4 = new List<string>(30);
-                List<string> teaccn5 = new List<string>(30);
-                List<string> teaccn6 = new List<string>(30);
-                List<string> teaccn7 = new List<string>(30);
-                List<string> teaccn8 = new List<string>(30);
-                List<string> teaccn9 = new List<string>(30);
-                List<string> teaccn10 = new List<string>(30);
-                List<string> teaccn11 = new List<string>(30);
+                List<string> unitTexts1 = new List<string>(30);
+                List<string> unitTexts2 = new List<string>(30);
+                List<string> unitTexts3 = new List<string>(30);
+                List<string> unitTexts4 = new List<string>(30);
+                List<string> unitTexts5 = new List<string>(30);
+                List<string> unitTexts6 = new List<string>(30);
+                List<string> unitTexts7 = new List<string>(30);
+                List<string> unitTexts8 = new List<string>(30);
+                List<string> unitTexts9 = new List<string>(30);
+                List<string> unitTexts10 = new List<string>(30);
+                List<string> unitTexts11 = new List<string>(30);
 
-                List<string>[] tllarr = { teaccn1, teaccn2, teaccn3, teaccn4, teaccn5, teaccn6, teaccn7, teaccn8, teaccn9, teaccn10, teaccn11 };
+                List<string>[] unitTexts = { unitTexts1, unitTexts2, unitTexts3, unitTexts4, unitTexts5, unitTexts6, unitTexts7, unitTexts8, unitTexts9, unitTexts10, unitTexts11 };
 
-                List<int> linesArray = new List<int>(30);
+                List<int> rowHeights = new List<int>(30);
 
-                int clewal = 0;
-                List<string> hsss = new List<string>();
-                List<string> hsss2 = new List<string>();
-                int mounsu = 0;
+                int usedHeight = 0;
+                List<string> units = new List<string>();
+                List<string> unitLessons = new List<string>();
+                int emptyWeeks = 0;
 
-                // Each week adds exactly one entry per subject to tdnll and tllarr, so index aaan
-                // stays aligned with pwek, pdan and pmon.
-                for (int aaan = 0; aaan < pwek.Count; aaan++)
+                // Each week adds exactly one entry per subject to lessonCounts and unitTexts, so
+                // index w stays aligned with weeks, periods and months.
+                for (int w = 0; w < weeks.Count; w++)
                 {
-                    string demos = "";
-                    string[] vssserw = new string[] { "", "", "", "", "", "", "", "", "", "", "" };
-                    int hangTyp = 0;
+                    string cellText = "";
+                    string[] weekTexts = new string[] { "", "", "", "", "", "", "", "", "", "", "" };
+                    int weekTotal = 0;
 
-                    for (int q = 0; q < fff.Length; q++)
+                    for (int q = 0; q < subjects.Length; q++)
                     {
-                        hsss.Clear();
-                        hsss2.Clear();
+                        units.Clear();
+                        unitLessons.Clear();
 
-                        int noStart = 0;
+                        int lessonCount = 0;
                         // The table name is the subject's first character, e.g. 국어 reads table 국;
                         // rows with empty sgno are skipped.
                         string sQuery2 = @"Select sdan, scs From " +
-                            fff[q][0] +
+                            subjects[q][0] +
                             @" where aweekt = ? and sgno <> '' order by sgno";
                         var comm2 = new OleDbCommand(sQuery2, connection);
-                        comm2.Parameters.AddWithValue("@aweekt", pwek[aaan]);
+                        comm2.Parameters.AddWithValue("@aweekt", weeks[w]);
                         var reader2 = comm2.ExecuteReader();
                         while (reader2.Read())
                         {
                             // Spaces are removed so units differing only in spacing merge below.
-                            hsss.Add(reader2[0].ToString().Replace(" ", ""));
-                            hsss2.Add(reader2[1].ToString());
-                            noStart = noStart + 1;
+                            units.Add(reader2[0].ToString().Replace(" ", ""));
+                            unitLessons.Add(reader2[1].ToString());
+                            lessonCount = lessonCount + 1;
                         }
                         reader2.Close();
 
                         // Walking from the end, each later duplicate folds into the nearest
                         // earlier one and is marked レ, so chains end in the first: sdan A at rows
-                        // 0,1,2 with scs 1,2,3 leaves row 0 with "1,2,3". noStart was counted
+                        // 0,1,2 with scs 1,2,3 leaves row 0 with "1,2,3". lessonCount was counted
                         // before merging, so duplicates still add to the count.
-                        for (int uuss = hsss.Count - 1; uuss >= 0; uuss--)
+                        for (int later = units.Count - 1; later >= 0; later--)
                         {
-                            for (int heur = uuss - 1; heur >= 0; heur--)
+                            for (int earlier = later - 1; earlier >= 0; earlier--)
                             {
-                                if (hsss[heur] == hsss[uuss])
+                                if (units[earlier] == units[later])
                                 {
-                                    hsss2[heur] = hsss2[heur] + "," + hsss2[uuss];
-                                    hsss2[uuss] = "レ";
-                                    hsss[uuss] = "レ";
+                                    unitLessons[earlier] = unitLessons[earlier] + "," + unitLessons[later];
+                                    unitLessons[later] = "レ";
+                                    units[later] = "レ";
                                     break;
                                 }
                             }
                         }
 
-                        demos = "";
-                        for (int hann = 0; hann < hsss.Count; hann++)
+                        cellText = "";
+                        for (int u = 0; u < units.Count; u++)
                         {
-                            if (hsss[hann] != "レ")
+                            if (units[u] != "レ")
                             {
                                 // Subjects starting with 창 list units on one line with ◈ marks;
                                 // others put one unit per line.
-                                if (fff[q][0] != '창')
+                                if (subjects[q][0] != '창')
                                 {
-                                    demos = demos + hsss[hann] + "\r\n";
+                                    cellText = cellText + units[u] + "\r\n";
                                 }
                                 else
                                 {
-                                    demos = demos + "◈" + hsss[hann] + " ";
+                                    cellText = cellText + "◈" + units[u] + " ";
                                 }
                             }
                         }
-                        demos = demos.Trim();
+                        cellText = cellText.Trim();
 
                         sQuery2 = @"Select count(sno) From 행 Where aweekt = ? and subj = ?";
                         comm2 = new OleDbCommand(sQuery2, connection);
-                        comm2.Parameters.AddWithValue("@aweekt", pwek[aaan]);
-                        comm2.Parameters.AddWithValue("@subj", fff[q][0].ToString());
-                        var hang = (int)comm2.ExecuteScalar();
+                        comm2.Parameters.AddWithValue("@aweekt", weeks[w]);
+                        comm2.Parameters.AddWithValue("@subj", subjects[q][0].ToString());
+                        var eventCount = (int)comm2.ExecuteScalar();
 
                         // Events for the week count toward the subject's number and the semester
-                        // total g1un.
-                        noStart = noStart + hang;
-                        tdnll[q].Add(noStart);
+                        // total.
+                        lessonCount = lessonCount + eventCount;
+                        lessonCounts[q].Add(lessonCount);
 
-                        g1un[q] = g1un[q] + noStart;
-                        hangTyp = hangTyp + noStart;
+                        semesterTotals[q] = semesterTotals[q] + lessonCount;
+                        weekTotal = weekTotal + lessonCount;
 
-                        if (hang > 0)
+                        if (eventCount > 0)
                         {
-                            string hansub = "";
+                            string eventNames = "";
                             sQuery2 = @"Select sub From 행 Where aweekt = ? and subj = ? order by sgno";
                             comm2 = new OleDbCommand(sQuery2, connection);
-                            comm2.Parameters.AddWithValue("@aweekt", pwek[aaan]);
-                            comm2.Parameters.AddWithValue("@subj", fff[q][0].ToString());
+                            comm2.Parameters.AddWithValue("@aweekt", weeks[w]);
+                            comm2.Parameters.AddWithValue("@subj", subjects[q][0].ToString());
                             reader2 = comm2.ExecuteReader();
                             while (reader2.Read())
                             {
-                                hansub = hansub + reader2[0].ToString() + ", ";
+                                eventNames = eventNames + reader2[0].ToString() + ", ";
                             }
                             reader2.Close();
 
-                            if (demos == "")
+                            if (cellText == "")
                             {
-                                demos += "\uDB80\uDEEE행사";
+                                cellText += "\uDB80\uDEEE행사";
                             }
                             else
                             {
-                                demos += "\r\n" + "\uDB80\uDEEE행사";
+                                cellText += "\r\n" + "\uDB80\uDEEE행사";
                             }
 
                         }
-                        demos = gf.get_danlinefix(demos, danLineFix);
+                        cellText = gf.get_danlinefix(cellText, danLineFix);
 
-                        tllarr[q].Add(demos);
+                        unitTexts[q].Add(cellText);
                         // Holds this week's text per subject for measuring; unused slots stay
                         // empty.
-                        vssserw[q] = demos;
+                        weekTexts[q] = cellText;
                     }
 
                     //주별 줄수 구하기
-                    if (hangTyp != 0)
+                    if (weekTotal != 0)
                     {
-                        int uget = gf.get_boxlines_array(vssserw, boxWidth, figure);
+                        int lines = gf.get_boxlines_array(weekTexts, boxWidth, measureFont);
 
                         // One line gives 700; n lines give n*600+200, e.g. 3 lines give 2000.
-                        if (uget == 1)
+                        if (lines == 1)
                         {
-                            linesArray.Add(700);
-                            clewal = clewal + 700;
+                            rowHeights.Add(700);
+                            usedHeight = usedHeight + 700;
                         }
                         else
                         {
-                            int uget2 = uget * 600 + 200;
-                            linesArray.Add(uget2);
-                            clewal = clewal + uget2;
+                            int height = lines * 600 + 200;
+                            rowHeights.Add(height);
+                            usedHeight = usedHeight + height;
                         }
 
                     }
@@ -357,90 +357,90 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
                     {
                         // Entries are marked instead of removed so indexes stay valid for the rest
                         // of the loop.
-                        mounsu++;
-                        pdan[aaan] = "ヲ";
-                        pmon[aaan] = "ヲ";
-                        pwek[aaan] = "ヲ";
-                        for (int yy = 0; yy < fff.Length; yy++)
+                        emptyWeeks++;
+                        periods[w] = "ヲ";
+                        months[w] = "ヲ";
+                        weeks[w] = "ヲ";
+                        for (int q = 0; q < subjects.Length; q++)
                         {
-                            tllarr[yy][aaan] = "ヲ";
-                            tdnll[yy][aaan] = 999;
+                            unitTexts[q][w] = "ヲ";
+                            lessonCounts[q][w] = 999;
                         }
                     }
                 }
 
                 // List.Remove drops the first match, so one marker per empty week is removed; real
                 // entries must never equal ヲ or 999.
-                for (int tststst = 0; tststst < mounsu; tststst++)
+                for (int i = 0; i < emptyWeeks; i++)
                 {
-                    pwek.Remove("ヲ");
-                    pdan.Remove("ヲ");
-                    pmon.Remove("ヲ");
-                    for (int yy = 0; yy < fff.Length; yy++)
+                    weeks.Remove("ヲ");
+                    periods.Remove("ヲ");
+                    months.Remove("ヲ");
+                    for (int q = 0; q < subjects.Length; q++)
                     {
-                        tllarr[yy].Remove("ヲ");
-                        tdnll[yy].Remove(999);
+                        unitTexts[q].Remove("ヲ");
+                        lessonCounts[q].Remove(999);
                     }
                 }
 
                 // First-semester totals, kept for the annual figure in pass 1 in the same subject
                 // order.
-                if (left == 0)
+                if (pass == 0)
                 {
-                    for (int g1t = 0; g1t < fff.Length; g1t++)
+                    for (int q = 0; q < subjects.Length; q++)
                     {
-                        cRelacd.Add(g1un[g1t]);
+                        firstSemesterTotals.Add(semesterTotals[q]);
                     }
                 }
 
                 // Height left after the total row and week rows, to be spread over the week rows
                 // below.
-                int nrect = 42049 - weyleria[left] - clewal;
+                int spareHeight = 42049 - totalRowHeights[pass] - usedHeight;
 
                 // Distinct row heights in ascending order.
-                List<int> linesArray3 = new List<int>();
-                for (int rs = 0; rs < linesArray.Count; rs++)
+                List<int> distinctHeights = new List<int>();
+                for (int r = 0; r < rowHeights.Count; r++)
                 {
-                    if (!linesArray3.Contains(linesArray[rs]))
+                    if (!distinctHeights.Contains(rowHeights[r]))
                     {
-                        linesArray3.Add(linesArray[rs]);
+                        distinctHeights.Add(rowHeights[r]);
                     }
                 }
-                linesArray3.Sort();
+                distinctHeights.Sort();
 
-                bool bcok = true;
+                bool levelling = true;
 
                 // Levelling: all rows at the current lowest height are raised to the next height
-                // while space allows; rows raised earlier now equal that height, so tests2 counts
-                // them too. If the step does not fit, the rest is shared among them and levelling
-                // stops. Heights 700,700,1400 with 1000 left become 1200,1200,1400; with 2000 left
-                // they become 1400 each with 600 left.
-                for (int rs2 = 0; rs2 < linesArray3.Count - 1; rs2++)
+                // while space allows; rows raised earlier now equal that height, so rowsAtHeight
+                // counts them too. If the step does not fit, the rest is shared among them and
+                // levelling stops. Heights 700,700,1400 with 1000 left become 1200,1200,1400; with
+                // 2000 left they become 1400 each with 600 left.
+                for (int h = 0; h < distinctHeights.Count - 1; h++)
                 {
-                    int tests = linesArray3[rs2 + 1] - linesArray3[rs2];
-                    int tests2 = 0;
-                    for (int ty = 0; ty < linesArray.Count; ty++)
+                    int step = distinctHeights[h + 1] - distinctHeights[h];
+                    int rowsAtHeight = 0;
+                    for (int r = 0; r < rowHeights.Count; r++)
                     {
-                        if (linesArray[ty] == linesArray3[rs2])
+                        if (rowHeights[r] == distinctHeights[h])
                         {
-                            tests2++;
+                            rowsAtHeight++;
                         }
                     }
 
-                    if (tests2 * tests <= nrect)
+                    if (rowsAtHeight * step <= spareHeight)
                     {
-                        for (int ty = 0; ty < linesArray.Count; ty++)
+                        for (int r = 0; r < rowHeights.Count; r++)
                         {
-                            if (linesArray[ty] == linesArray3[rs2])
+                            if (rowHeights[r] == distinctHeights[h])
                             {
-                                if (nrect - tests > -1)
+                                if (spareHeight - step > -1)
                                 {
-                                    linesArray[ty] = linesArray[ty] + tests;
-                                    nrect = nrect - tests;
+                                    rowHeights[r] = rowHeights[r] + step;
+                                    spareHeight = spareHeight - step;
                                 }
                                 else
                                 {
-                                    bcok = false;
+                                    levelling = false;
                                     break;
                                 }
                             }
@@ -448,19 +448,19 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
                     }
                     else
                     {
-                        int tests3 = nrect / tests2;
-                        for (int ty = 0; ty < linesArray.Count; ty++)
+                        int share = spareHeight / rowsAtHeight;
+                        for (int r = 0; r < rowHeights.Count; r++)
                         {
-                            if (linesArray[ty] == linesArray3[rs2])
+                            if (rowHeights[r] == distinctHeights[h])
                             {
-                                linesArray[ty] = linesArray[ty] + tests3;
+                                rowHeights[r] = rowHeights[r] + share;
                             }
                         }
-                        nrect = 0;
-                        bcok = false;
+                        spareHeight = 0;
+                        levelling = false;
                     }
 
-                    if (!bcok)
+                    if (!levelling)
                     {
                         break;
                     }
@@ -468,125 +468,125 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
 
                 // A leftover over 100 is split evenly; the integer remainder and leftovers of 100
                 // or less stay unused. 600 over three rows adds 200 each.
-                if (nrect > 100)
+                if (spareHeight > 100)
                 {
-                    if (linesArray.Count > 0)
+                    if (rowHeights.Count > 0)
                     {
-                        int testsr = nrect / linesArray.Count;
-                        for (int ty = 0; ty < linesArray.Count; ty++)
+                        int share = spareHeight / rowHeights.Count;
+                        for (int r = 0; r < rowHeights.Count; r++)
                         {
-                            linesArray[ty] = linesArray[ty] + testsr;
+                            rowHeights[r] = rowHeights[r] + share;
                         }
                     }
                 }
 
                 // monthSpan holds, per week, the row span of its month cell at the first week of a
-                // run and 0 after it: pmon 3,3,4,4,4 gives 2,0,3,0,0. Months must come in runs; レ
+                // run and 0 after it: months 3,3,4,4,4 gives 2,0,3,0,0. Months must come in runs; レ
                 // means no month seen yet.
-                int beom = 1;
-                string hllq = "レ";
-                for (int aaan = pmon.Count - 1; aaan >= 0; aaan--)
+                int span = 1;
+                string month = "レ";
+                for (int w = months.Count - 1; w >= 0; w--)
                 {
-                    if (hllq != "レ")
+                    if (month != "レ")
                     {
-                        if (pmon[aaan] == hllq)
+                        if (months[w] == month)
                         {
                             monthSpan.Add(0);
-                            beom++;
+                            span++;
                         }
                         else
                         {
-                            monthSpan.Add(beom);
-                            beom = 1;
-                            hllq = pmon[aaan];
+                            monthSpan.Add(span);
+                            span = 1;
+                            month = months[w];
                         }
                     }
                     else
                     {
-                        hllq = pmon[aaan];
+                        month = months[w];
                     }
                 }
-                if (hllq != "レ")
+                if (month != "レ")
                 {
-                    monthSpan.Add(beom);
+                    monthSpan.Add(span);
                 }
                 monthSpan.Reverse();
 
-                string totalFix = gf.get_fromfile(prtpfdb + "2tablehead");
-                string row1Org = gf.get_fromfile(prtpfdb + "3row1");
-                string row2Org = gf.get_fromfile(prtpfdb + "3row2");
-                string cellMoonXml = gf.get_fromfile(prtpfdb + "cellmoon");
+                string tableHead = gf.get_fromfile(templatePrefix + "2tablehead");
+                string row1Org = gf.get_fromfile(templatePrefix + "3row1");
+                string row2Org = gf.get_fromfile(templatePrefix + "3row2");
+                string cellMoonXml = gf.get_fromfile(templatePrefix + "cellmoon");
 
                 // The preamble and fonts go in once. The gfont setting must split on ロ into at
                 // least six parts.
-                if (left == 0)
+                if (pass == 0)
                 {
-                    hwpToPrint.Append(gf.get_fromfile(prtpfdb + "1pre"));
-                    string[] d1 = IniControl.getIni(".\\printhml.ini", "gyangsic", "gfont").Split('ロ');
-                    hwpToPrint.Replace("レ폰트1", d1[4]);
-                    hwpToPrint.Replace("レ폰트3", d1[3]);
-                    hwpToPrint.Replace("レ폰트4", d1[1]);
-                    hwpToPrint.Replace("レ폰트5", d1[2]);
-                    hwpToPrint.Replace("レ폰트2", d1[0]);
-                    hwpToPrint.Replace("レ배경색1", d1[5]);
+                    hwpToPrint.Append(gf.get_fromfile(templatePrefix + "1pre"));
+                    string[] fontSettings = IniControl.getIni(".\\printhml.ini", "gyangsic", "gfont").Split('ロ');
+                    hwpToPrint.Replace("レ폰트1", fontSettings[4]);
+                    hwpToPrint.Replace("レ폰트3", fontSettings[3]);
+                    hwpToPrint.Replace("レ폰트4", fontSettings[1]);
+                    hwpToPrint.Replace("レ폰트5", fontSettings[2]);
+                    hwpToPrint.Replace("レ폰트2", fontSettings[0]);
+                    hwpToPrint.Replace("レ배경색1", fontSettings[5]);
                 }
 
-                onePart.Append(totalFix);
+                onePart.Append(tableHead);
 
                 // user must hold an underscore; its first two parts form the school name.
                 onePart.Replace("レ학교", IniControl.getIni(".\\usd.ini", "login", "user").Split('_')[0] + " " +
                     IniControl.getIni(".\\usd.ini", "login", "user").Split('_')[1]);
-                // The year comes from inis.ini, not from yyear.
-                onePart.Replace("レ학년", IniControl.getIni(".\\inis.ini", "ayear", "ayear") + "학년도 " + gan + "학기");
+                // The school year comes from inis.ini.
+                onePart.Replace("レ학년", IniControl.getIni(".\\inis.ini", "ayear", "ayear") + "학년도 " + semester + "학기");
                 onePart.Replace("レ교과지도계획", "연간 교육과정 진도표");
-                for (int rys = 0; rys < fff.Length; rys++)
+                for (int q = 0; q < subjects.Length; q++)
                 {
-                    onePart.Replace(teaccn[rys], fff[rys]);
+                    onePart.Replace(subjectNameTags[q], subjects[q]);
                 }
-                int vleky = 0;
+                int zoneCount = 0;
 
-                g1_18.Clear();
+                zoneSpans.Clear();
                 // Non-zero spans give one entry per month; their count fills the cell zone count.
-                for (int tyu = 0; tyu < monthSpan.Count; tyu++)
+                for (int w = 0; w < monthSpan.Count; w++)
                 {
-                    if (monthSpan[tyu] != 0)
+                    if (monthSpan[w] != 0)
                     {
-                        g1_18.Add(monthSpan[tyu]);
-                        vleky++;
+                        zoneSpans.Add(monthSpan[w]);
+                        zoneCount++;
                     }
                 }
 
-                onePart.Replace("レ셀존카운트", vleky.ToString());
+                onePart.Replace("レ셀존카운트", zoneCount.ToString());
 
                 // One CELLZONE per month, covering its week rows across to cellMoonEndColAddr.
                 // Spans 2,3 give zones over rows 3–4 and 5–7, since rows 0–2 are header.
-                string ctnatks = @"<CELLZONE BorderFill=""" + cellZoneBorderFillId + @""" EndColAddr=""" + cellMoonEndColAddr
+                string zoneStart = @"<CELLZONE BorderFill=""" + cellZoneBorderFillId + @""" EndColAddr=""" + cellMoonEndColAddr
                     + @""" EndRowAddr=""";
                 string zoneMid = @""" StartColAddr=""0"" StartRowAddr=""";
                 string zoneEnd = @""" />";
 
-                int tko = 3;
+                int zoneStartRow = 3;
                 int zoneEndRow = 2;
 
-                string aart = "";
-                for (int oeir = 0; oeir < g1_18.Count; oeir++)
+                string zones = "";
+                for (int m = 0; m < zoneSpans.Count; m++)
                 {
-                    zoneEndRow = zoneEndRow + g1_18[oeir];
-                    aart = aart + ctnatks + zoneEndRow + zoneMid + tko + zoneEnd;
-                    tko = tko + g1_18[oeir];
+                    zoneEndRow = zoneEndRow + zoneSpans[m];
+                    zones = zones + zoneStart + zoneEndRow + zoneMid + zoneStartRow + zoneEnd;
+                    zoneStartRow = zoneStartRow + zoneSpans[m];
                 }
-                onePart.Replace("レ셀존굵은선", aart);
+                onePart.Replace("レ셀존굵은선", zones);
 
                 hwpToPrint.Append(onePart);
                 onePart.Remove(0, onePart.Length);
 
-                // The first week row is 3, matching tko.
-                int lStart = 2;
+                // The first week row is 3, matching zoneStartRow.
+                int row = 2;
 
-                for (int aaan = 0; aaan < pwek.Count; aaan++)
+                for (int w = 0; w < weeks.Count; w++)
                 {
-                    lStart = lStart + 1;
-                    if (aaan == 0)
+                    row = row + 1;
+                    if (w == 0)
                     {
                         //식별표시없이 첫째줄 굵은테두리
                         onePart.Append(row1Org);
@@ -598,46 +598,46 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
 
                     // Only the first week of a month keeps the month cell; cellMoonXml must match
                     // the template text exactly to be removed.
-                    if (monthSpan[aaan] == 0)
+                    if (monthSpan[w] == 0)
                     {
                         onePart.Replace(cellMoonXml, "");
                     }
                     else
                     {
-                        onePart.Replace("レ로스팬월", monthSpan[aaan].ToString());
+                        onePart.Replace("レ로스팬월", monthSpan[w].ToString());
                     }
 
                     // After the month cell is removed, any remaining tag gets span 1.
                     onePart.Replace("レ로스팬월", "1");
 
-                    onePart.Replace("レ높", linesArray[aaan].ToString());
-                    onePart.Replace("レ로에", lStart.ToString());
+                    onePart.Replace("レ높", rowHeights[w].ToString());
+                    onePart.Replace("レ로에", row.ToString());
 
                     // Replaces every 월 in the row, so it must run after the レ로스팬월 tags are filled
                     // and before subject text is inserted.
-                    onePart.Replace("월", pmon[aaan]);
-                    if (bSubWeek && gan == "2")
+                    onePart.Replace("월", months[w]);
+                    if (bSubWeek && semester == "2")
                     {
                         // The week must be an integer here.
-                        int rsd = int.Parse(pwek[aaan]) - subtractor;
-                        onePart.Replace("주", rsd.ToString());
+                        int weekNumber = int.Parse(weeks[w]) - subtractor;
+                        onePart.Replace("주", weekNumber.ToString());
                     }
                     else
                     {
-                        onePart.Replace("주", pwek[aaan]);
+                        onePart.Replace("주", weeks[w]);
                     }
 
-                    // pdan needs the form a.b~c.d; "3.2~3.6" puts 2 in g1 and 6 in g2.
-                    string[] hgdt = pdan[aaan].Split('~');
+                    // A period needs the form a.b~c.d; "3.2~3.6" puts 2 in g1 and 6 in g2.
+                    string[] days = periods[w].Split('~');
 
-                    onePart.Replace("g1", hgdt[0].Split('.')[1]);
-                    onePart.Replace("g2", hgdt[1].Split('.')[1]);
+                    onePart.Replace("g1", days[0].Split('.')[1]);
+                    onePart.Replace("g2", days[1].Split('.')[1]);
 
-                    for (int smas = 0; smas < fff.Length; smas++)
+                    for (int q = 0; q < subjects.Length; q++)
                     {
-                        onePart.Replace(slowwolow[smas], "Break");
-                        onePart.Replace(tagCon[smas], gf.get_tag2("2", fzTagConstant, tllarr[smas][aaan]));
-                        onePart.Replace(tddn[smas], tdnll[smas][aaan].ToString());
+                        onePart.Replace(lineWrapTags[q], "Break");
+                        onePart.Replace(unitTags[q], gf.get_tag2("2", unitCharShape, unitTexts[q][w]));
+                        onePart.Replace(lessonTags[q], lessonCounts[q][w].ToString());
                     }
 
                     hwpToPrint.Append(onePart);
@@ -645,25 +645,25 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
                 }
 
                 // The total row follows the last week row.
-                lStart = lStart + 1;
-                onePart.Append(gf.get_fromfile(prtpfdb + "3row3"));
-                onePart.Replace("レ높", weyleria[left].ToString());
-                onePart.Replace("レ로에", lStart.ToString());
-                if (left == 0)
+                row = row + 1;
+                onePart.Append(gf.get_fromfile(templatePrefix + "3row3"));
+                onePart.Replace("レ높", totalRowHeights[pass].ToString());
+                onePart.Replace("レ로에", row.ToString());
+                if (pass == 0)
                 {
-                    for (int tuys = 0; tuys < fff.Length; tuys++)
+                    for (int q = 0; q < subjects.Length; q++)
                     {
-                        onePart.Replace(tagCon[tuys], gf.get_tag2("4", "8", "▸" + g1un[tuys].ToString()));
+                        onePart.Replace(unitTags[q], gf.get_tag2("4", "8", "▸" + semesterTotals[q].ToString()));
                     }
                 }
                 else
                 {
-                    for (int tuys = 0; tuys < fff.Length; tuys++)
+                    for (int q = 0; q < subjects.Length; q++)
                     {
                         // The annual total is this semester's plus the first semester's.
-                        int val = g1un[tuys] + cRelacd[tuys];
-                        onePart.Replace(tagCon[tuys], gf.get_tag2("4", "8", 
-                            "▸2학기:" + g1un[tuys].ToString() +
+                        int val = semesterTotals[q] + firstSemesterTotals[q];
+                        onePart.Replace(unitTags[q], gf.get_tag2("4", "8", 
+                            "▸2학기:" + semesterTotals[q].ToString() +
                             "\r\n▸연간:" + val.ToString()));
                     }
                 }
@@ -675,13 +675,12 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
 
 
                 // Replaces across the whole buffer; tags from pass 0 were already filled, so only
-                // this semester's are changed. The row count is lStart + 1 because rows start at
-                // 0.
-                hwpToPrint.Replace("レ로카운트", (lStart + 1).ToString());
-                hwpToPrint.Replace("レ엔드로", lStart.ToString());
+                // this semester's are changed. The row count is row + 1 because rows start at 0.
+                hwpToPrint.Replace("レ로카운트", (row + 1).ToString());
+                hwpToPrint.Replace("レ엔드로", row.ToString());
 
                 // Closes the first table and breaks the page before the second semester's header.
-                if (left == 0)
+                if (pass == 0)
                 {
                     hwpToPrint.Append("</TABLE><CHAR /></TEXT></P><P ColumnBreak=\"false\" PageBreak=\"true\" ParaShape=\"1\" Style=\"0\"><TEXT CharShape=\"2\">");
                 }
@@ -691,14 +690,14 @@ namespace dravalio.schoolmaster.hf_save_jindo_onega
             connSM.Close();
             conn.Close();
             conn2.Close();
-            hwpToPrint.Append(gf.get_fromfile(prtpfdb + "5tail"));
+            hwpToPrint.Append(gf.get_fromfile(templatePrefix + "5tail"));
 
-            figure.Dispose();
+            measureFont.Dispose();
 
             // Overwrites any existing file; the hwp folder must exist. StreamWriter writes UTF-8.
-            StreamWriter sss = new StreamWriter(".\\hwp\\교육과정진도표_가로.hwp");
-            sss.Write(hwpToPrint);
-            sss.Close();
+            StreamWriter writer = new StreamWriter(".\\hwp\\교육과정진도표_가로.hwp");
+            writer.Write(hwpToPrint);
+            writer.Close();
             // Opens the file with the program associated with its extension.
             System.Diagnostics.Process.Start(".\\hwp\\교육과정진도표_가로.hwp");
         }
